@@ -1,0 +1,19 @@
+using Nancy;
+using System;
+
+namespace Jws.OwinAdapter.Nancy
+{
+    /// <summary>
+    /// Reports the application's base directory as the site root, with any trailing forward slash
+    /// removed.
+    /// </summary>
+    public class JwsNnacyRootPathProvider : IRootPathProvider
+    {
+        public string GetRootPath()
+        {
+            string AppPath = AppDomain.CurrentDomain.BaseDirectory.TrimEnd('/');
+            return AppPath;
+
+        }
+    }
+}
