@@ -11,8 +11,7 @@ namespace Jws.OwinAdapter.Nancy
     {
         public string GetRootPath()
         {
-            string AppPath = AppDomain.CurrentDomain.BaseDirectory.TrimEnd('/');
-            return AppPath;
+            return AppDomain.CurrentDomain.BaseDirectory.TrimEnd('/');
 
         }
     }
