@@ -17,7 +17,7 @@ namespace NancyDemo
             {
                 // The prefix is joined before encoding, so the whole line is HTML-encoded; a
                 // missing name gives an empty string, leaving only the greeting.
-                string name = x.name != null ? WebUtility.HtmlEncode(("You Name: " + x.name) as string) : "";
+                string name = x.name != null ? WebUtility.HtmlEncode("You Name: " + x.name) : "";
                 return Response.AsText("Hello, Nancy On Jexus And Linux.<br />" + name, "text/html; charset=utf-8");
             };
         }
